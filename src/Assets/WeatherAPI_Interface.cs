@@ -626,7 +626,7 @@ public class WeatherAPI_Interface {
                         //  FEELSLIKE C
                         else if (item.Name == "feelslike_c")
                         {
-                            weatherConditions.Feels_LikeF = float.Parse(item.InnerText);
+                            weatherConditions.Feels_LikeC = float.Parse(item.InnerText);
                         }
                         //  VISIBILITY MI
                         else if (item.Name == "visibility_mi")
