@@ -48,7 +48,8 @@ public static class Program
             return false;
         }
         lastFrame = clock.Elapsed;
-        if (!Step(0)) return false;
+        Scene.Step(0);
+        if (Application.levelToLoad is int next) return Load(next);
         Console.Write(Screen());
         return true;
     }
@@ -140,7 +141,7 @@ public static class Program
     static bool Matches(Transform t, string[] names, int i) =>
         t != null && t.name == names[i] && (i == 0 || Matches(t.parent, names, i - 1));
 
-    public static string Screen()
+    static string Screen()
     {
         var screen = new StringBuilder("----\n");
         foreach (var root in Scene.objects.Where(g => g.transform.parent == null)) screen.Append(Print(root.transform, ""));

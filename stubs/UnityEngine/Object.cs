@@ -17,7 +17,8 @@ namespace UnityEngine
 
         public static implicit operator bool(Object o) => !(o is null) && !o.destroyed;
 
-        // Clones the whole GameObject; fields that point into the cloned hierarchy point to the clone.
+        // Clones the whole GameObject with the public (serialized) fields of its components; fields that
+        // point into the cloned hierarchy point to the clone, and each list or array is a copy of its own.
         public static T Instantiate<T>(T original) where T : Object
         {
             var map = new Dictionary<Object, Object>();
