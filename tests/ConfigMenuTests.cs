@@ -65,6 +65,11 @@ public class ConfigMenuTests : PlayerTest
         Act("click Salvar");
         Assert.Equal("Sao Leopoldo", PlayerPrefs.GetString("Pa\u00C3\u00ADs0:Cidade0"));
         Assert.False(PlayerPrefs.HasKey("Pa\u00C3\u00ADs0:Cidade1"));
+
+        // The one saved country comes back alone, without the deleted city.
+        Assert.True(Program.Load(1));
+        Assert.Single(Scene.objects, g => g.name == "Brasil");
+        Assert.DoesNotContain(Scene.objects, g => g.name == "Porto Alegre");
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Threading;
 using Xunit;
 
@@ -10,6 +11,8 @@ public class WeatherApiTests : PlayerTest
     [Fact]
     public void ConditionsByNameFieldsAndCoordinatesUntilTheMinuteLimit()
     {
+        // On a device that writes decimals with a comma, as Brazil's does.
+        CultureInfo.CurrentCulture = new CultureInfo("pt-BR");
         // The limit counts the calls of the current minute: all nine fall in one.
         if (DateTime.Now.Second > 45) Thread.Sleep((61 - DateTime.Now.Second) * 1000);
 
@@ -47,6 +50,7 @@ public class WeatherApiTests : PlayerTest
     [Fact]
     public void ForecastGivesTheDaysAskedForUpToTen()
     {
+        CultureInfo.CurrentCulture = new CultureInfo("pt-BR");
         var three = api.GetForecast(3, "Brasil", "", "Sao Leopoldo");
         Assert.Equal(3, three.Length);
         var tomorrow = DateTime.Today.AddDays(1);
@@ -56,6 +60,7 @@ public class WeatherApiTests : PlayerTest
         Assert.Equal(16, three[1].LowCelsius);
         Assert.Equal(20, three[1].qpf_AllDay_mm);
         Assert.Equal(8, three[1].qpf_Night_mm);
+        Assert.Equal(0.3f, three[1].qpf_Night_in);
         Assert.Equal("SE", three[1].avgWind_direction);
         Assert.Equal(97, three[1].max_humidity);
 
@@ -67,5 +72,8 @@ public class WeatherApiTests : PlayerTest
 
         Assert.Empty(api.GetForecast(0));
         Assert.Equal(10, api.GetForecast(12).Length);
+
+        UseProxy(ClosedPort());
+        Assert.All(api.GetForecast(3), Assert.Null);
     }
 }

@@ -119,7 +119,7 @@ public class Galo_Do_Tempo : MonoBehaviour{
 
 		Debug.Log(NumPaises);
 
-		if(NumPaises <= 1){
+		if(NumPaises < 1 || !PlayerPrefs.HasKey("Country")){
 			PlayerPrefs.SetString("Pa\u00C3\u00ADs0", "Brasil");
 			PlayerPrefs.SetString("Pa\u00C3\u00ADs0:Cidade0", "Sao Leopoldo");
 

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Xml;
+using System.Globalization;
 
 
 public class WeatherAPI_Interface {
@@ -264,6 +265,7 @@ public class WeatherAPI_Interface {
             if (locationData.error != null)
             {
                 Debug.LogError(locationData.error);
+                return info;
             }
 
             XmlDocument doc = new XmlDocument();
@@ -274,7 +276,7 @@ public class WeatherAPI_Interface {
             //-----------------
             //  Search for all nodes that contains the day forecasts
             List<XmlNode> itensNodes = new List<XmlNode>();
-            GetChildrenByName(doc.FirstChild, "forecastday", itensNodes);
+            GetChildrenByName(doc.DocumentElement, "forecastday", itensNodes);
 
 
             //-----------------
@@ -317,15 +319,15 @@ public class WeatherAPI_Interface {
                             //  HIGH TEMPERATURE
                             if (todayItem.Name == "high")
                             {
-                                todayInfo.HighFahrenheit = float.Parse(todayItem.ChildNodes[0].InnerText);
-                                todayInfo.HighCelsius = float.Parse(todayItem.ChildNodes[1].InnerText);
+                                todayInfo.HighFahrenheit = float.Parse(todayItem.ChildNodes[0].InnerText, CultureInfo.InvariantCulture);
+                                todayInfo.HighCelsius = float.Parse(todayItem.ChildNodes[1].InnerText, CultureInfo.InvariantCulture);
                             }
 
                             //  LOW TEMPERATURE
                             if (todayItem.Name == "low")
                             {
-                                todayInfo.LowFahrenheit = float.Parse(todayItem.ChildNodes[0].InnerText);
-                                todayInfo.LowCelsius = float.Parse(todayItem.ChildNodes[1].InnerText);
+                                todayInfo.LowFahrenheit = float.Parse(todayItem.ChildNodes[0].InnerText, CultureInfo.InvariantCulture);
+                                todayInfo.LowCelsius = float.Parse(todayItem.ChildNodes[1].InnerText, CultureInfo.InvariantCulture);
                             }
 
                             //  CONDITIONS
@@ -338,9 +340,9 @@ public class WeatherAPI_Interface {
                             if (todayItem.Name == "qpf_allday")
                             {
                                 if (todayItem.ChildNodes[0].InnerText != string.Empty)
-                                    todayInfo.qpf_AllDay_in    = float.Parse(todayItem.ChildNodes[0].InnerText);
+                                    todayInfo.qpf_AllDay_in    = float.Parse(todayItem.ChildNodes[0].InnerText, CultureInfo.InvariantCulture);
                                 if (todayItem.ChildNodes[0].InnerText != string.Empty)
-                                    todayInfo.qpf_AllDay_mm    = float.Parse(todayItem.ChildNodes[1].InnerText);
+                                    todayInfo.qpf_AllDay_mm    = float.Parse(todayItem.ChildNodes[1].InnerText, CultureInfo.InvariantCulture);
 
                             }
 
@@ -348,9 +350,9 @@ public class WeatherAPI_Interface {
                             if (todayItem.Name == "qpf_day")
                             {
                                 if (todayItem.ChildNodes[0].InnerText != string.Empty)
-                                    todayInfo.qpf_Day_in    = float.Parse(todayItem.ChildNodes[0].InnerText);
+                                    todayInfo.qpf_Day_in    = float.Parse(todayItem.ChildNodes[0].InnerText, CultureInfo.InvariantCulture);
                                 if (todayItem.ChildNodes[0].InnerText != string.Empty)
-                                    todayInfo.qpf_Day_mm    = float.Parse(todayItem.ChildNodes[1].InnerText);
+                                    todayInfo.qpf_Day_mm    = float.Parse(todayItem.ChildNodes[1].InnerText, CultureInfo.InvariantCulture);
 
                             }
 
@@ -358,70 +360,70 @@ public class WeatherAPI_Interface {
                             if (todayItem.Name == "qpf_night")
                             {
                                 if (todayItem.ChildNodes[0].InnerText != string.Empty)
-                                    todayInfo.qpf_Night_in    = float.Parse(todayItem.ChildNodes[0].InnerText);
+                                    todayInfo.qpf_Night_in    = float.Parse(todayItem.ChildNodes[0].InnerText, CultureInfo.InvariantCulture);
                                 if (todayItem.ChildNodes[0].InnerText != string.Empty)
-                                    todayInfo.qpf_Night_mm    = float.Parse(todayItem.ChildNodes[1].InnerText);
+                                    todayInfo.qpf_Night_mm    = float.Parse(todayItem.ChildNodes[1].InnerText, CultureInfo.InvariantCulture);
                             }
 
                             //  DEPOSITO DE NEVE NO DIA TODO
                             if (todayItem.Name == "snow_allday")
                             {
                                 if (todayItem.ChildNodes[0].InnerText != string.Empty)
-                                    todayInfo.snow_AllDay_in   = float.Parse(todayItem.ChildNodes[0].InnerText);
+                                    todayInfo.snow_AllDay_in   = float.Parse(todayItem.ChildNodes[0].InnerText, CultureInfo.InvariantCulture);
                                 if (todayItem.ChildNodes[0].InnerText != string.Empty)
-                                    todayInfo.snow_AllDay_mm   = float.Parse(todayItem.ChildNodes[1].InnerText);
+                                    todayInfo.snow_AllDay_mm   = float.Parse(todayItem.ChildNodes[1].InnerText, CultureInfo.InvariantCulture);
                             }
 
                             //  DEPOSITO DE NEVE NO DIA
                             if (todayItem.Name == "snow_day")
                             {
                                 if (todayItem.ChildNodes[0].InnerText != string.Empty)
-                                    todayInfo.snow_Day_in      = float.Parse(todayItem.ChildNodes[0].InnerText);
+                                    todayInfo.snow_Day_in      = float.Parse(todayItem.ChildNodes[0].InnerText, CultureInfo.InvariantCulture);
                                 if (todayItem.ChildNodes[0].InnerText != string.Empty)
-                                    todayInfo.snow_Day_mm      = float.Parse(todayItem.ChildNodes[1].InnerText);
+                                    todayInfo.snow_Day_mm      = float.Parse(todayItem.ChildNodes[1].InnerText, CultureInfo.InvariantCulture);
                             }
 
                             //  DEPOSITO DE NEVE NA NOITE
                             if (todayItem.Name == "snow_night")
                             {
                                 if (todayItem.ChildNodes[0].InnerText != string.Empty)
-                                    todayInfo.snow_Night_in    = float.Parse(todayItem.ChildNodes[0].InnerText);
+                                    todayInfo.snow_Night_in    = float.Parse(todayItem.ChildNodes[0].InnerText, CultureInfo.InvariantCulture);
                                 if (todayItem.ChildNodes[0].InnerText != string.Empty)
-                                    todayInfo.snow_Night_mm    = float.Parse(todayItem.ChildNodes[1].InnerText);
+                                    todayInfo.snow_Night_mm    = float.Parse(todayItem.ChildNodes[1].InnerText, CultureInfo.InvariantCulture);
                             }
 
                             //  MAX VENTO
                             if (todayItem.Name == "maxwind")
                             {
-                                todayInfo.maxWind_mph = float.Parse(todayItem.ChildNodes[0].InnerText);
-                                todayInfo.maxWind_kph = float.Parse(todayItem.ChildNodes[1].InnerText);
+                                todayInfo.maxWind_mph = float.Parse(todayItem.ChildNodes[0].InnerText, CultureInfo.InvariantCulture);
+                                todayInfo.maxWind_kph = float.Parse(todayItem.ChildNodes[1].InnerText, CultureInfo.InvariantCulture);
                                 todayInfo.maxWind_direction = todayItem.ChildNodes[2].InnerText;
                             }
 
                             //  MEDIA DO VENTO
                             if (todayItem.Name == "avewind")
                             {
-                                todayInfo.avgWind_mph = float.Parse(todayItem.ChildNodes[0].InnerText);
-                                todayInfo.avgWind_kph = float.Parse(todayItem.ChildNodes[1].InnerText);
+                                todayInfo.avgWind_mph = float.Parse(todayItem.ChildNodes[0].InnerText, CultureInfo.InvariantCulture);
+                                todayInfo.avgWind_kph = float.Parse(todayItem.ChildNodes[1].InnerText, CultureInfo.InvariantCulture);
                                 todayInfo.avgWind_direction = todayItem.ChildNodes[2].InnerText;
                             }
 
                             //  PERCENTUAL DE UMIDADE MEDIA
                             if (todayItem.Name == "avehumidity")
                             {
-                                todayInfo.avg_humidity = float.Parse(todayItem.InnerText);
+                                todayInfo.avg_humidity = float.Parse(todayItem.InnerText, CultureInfo.InvariantCulture);
                             }
 
                             //  PERCENTUAL DE UMIDADE MAXIMA
                             if (todayItem.Name == "maxhumidity")
                             {
-                                todayInfo.max_humidity = float.Parse(todayItem.InnerText);
+                                todayInfo.max_humidity = float.Parse(todayItem.InnerText, CultureInfo.InvariantCulture);
                             }
 
                             //  PERCENTUAL DE UMIDADE MINIMA
                             if (todayItem.Name == "minhumidity")
                             {
-                                todayInfo.min_humidity = float.Parse(todayItem.InnerText);
+                                todayInfo.min_humidity = float.Parse(todayItem.InnerText, CultureInfo.InvariantCulture);
                             }
                         }
 
@@ -507,7 +509,7 @@ public class WeatherAPI_Interface {
             //-----------------
             //  Search for all nodes that contains the searched variables
             List<XmlNode> itensNodes = new List<XmlNode>();
-            GetChildrenByName(doc.FirstChild, toSearch, itensNodes);
+            GetChildrenByName(doc.DocumentElement, toSearch, itensNodes);
 
 
             //-----------------
@@ -531,12 +533,12 @@ public class WeatherAPI_Interface {
                         //  TEMPERATURE F
                         else if (item.Name == "temp_f")
                         {
-                            weatherConditions.TemperatureF = float.Parse(item.InnerText);
+                            weatherConditions.TemperatureF = float.Parse(item.InnerText, CultureInfo.InvariantCulture);
                         }
                         //  TEMPERATURE C
                         else if (item.Name == "temp_c")
                         {
-                            weatherConditions.TemperatureC = float.Parse(item.InnerText);
+                            weatherConditions.TemperatureC = float.Parse(item.InnerText, CultureInfo.InvariantCulture);
                         }
                         //  RELATIVE HUMIDITY
                         else if (item.Name == "relative_humidity")
@@ -561,82 +563,82 @@ public class WeatherAPI_Interface {
                         //  WIND MPH
                         else if (item.Name == "wind_mph")
                         {
-                            weatherConditions.Wind_mph = float.Parse(item.InnerText);
+                            weatherConditions.Wind_mph = float.Parse(item.InnerText, CultureInfo.InvariantCulture);
                         }
                         //  WIND GUST MPH
                         else if (item.Name == "wind_gust_mph")
                         {
-                            weatherConditions.Wind_Gust_mph = float.Parse(item.InnerText);
+                            weatherConditions.Wind_Gust_mph = float.Parse(item.InnerText, CultureInfo.InvariantCulture);
                         }
                         //  WIND KPH
                         else if (item.Name == "wind_kph")
                         {
-                            weatherConditions.Wind_kph = float.Parse(item.InnerText);
+                            weatherConditions.Wind_kph = float.Parse(item.InnerText, CultureInfo.InvariantCulture);
                         }
                         //  WIND GUST KPH
                         else if (item.Name == "wind_gust_kph")
                         {
-                            weatherConditions.Wind_Gust_kph = float.Parse(item.InnerText);
+                            weatherConditions.Wind_Gust_kph = float.Parse(item.InnerText, CultureInfo.InvariantCulture);
                         }
                         //  PRESSURE MB
                         else if (item.Name == "pressure_mb")
                         {
-                            weatherConditions.pressure_MB = float.Parse(item.InnerText);
+                            weatherConditions.pressure_MB = float.Parse(item.InnerText, CultureInfo.InvariantCulture);
                         }
                         //  PRESSURE IN
                         else if (item.Name == "pressure_in")
                         {
-                            weatherConditions.pressure_IN = float.Parse(item.InnerText);
+                            weatherConditions.pressure_IN = float.Parse(item.InnerText, CultureInfo.InvariantCulture);
                         }
                         //  PRESSURE TREND
                         else if (item.Name == "pressure_trend")
                         {
-                            weatherConditions.pressure_Trend = float.Parse(item.InnerText);
+                            weatherConditions.pressure_Trend = float.Parse(item.InnerText, CultureInfo.InvariantCulture);
                         }
                         //  DEW POINT F
                         else if (item.Name == "dewpoint_f")
                         {
-                            weatherConditions.DewpointF = float.Parse(item.InnerText);
+                            weatherConditions.DewpointF = float.Parse(item.InnerText, CultureInfo.InvariantCulture);
                         }
                         //  DEW POINT C
                         else if (item.Name == "dewpoint_c")
                         {
-                            weatherConditions.DewpointC = float.Parse(item.InnerText);
+                            weatherConditions.DewpointC = float.Parse(item.InnerText, CultureInfo.InvariantCulture);
                         }
                         //  HEAT INDEX F
                         else if (item.Name == "heat_index_f")
                         {
-                            weatherConditions.Heat_IndexF = float.Parse(item.InnerText);
+                            weatherConditions.Heat_IndexF = float.Parse(item.InnerText, CultureInfo.InvariantCulture);
                         }
                         //  HEAT INDEX C
                         else if (item.Name == "heat_index_c")
                         {
-                            weatherConditions.Heat_IndexC = float.Parse(item.InnerText);
+                            weatherConditions.Heat_IndexC = float.Parse(item.InnerText, CultureInfo.InvariantCulture);
                         }
                         //  WIND CHILL F
                         else if (item.Name == "windchill_f")
                         {
-                            weatherConditions.Wind_ChillF = float.Parse(item.InnerText);
+                            weatherConditions.Wind_ChillF = float.Parse(item.InnerText, CultureInfo.InvariantCulture);
                         }
                         //  WIND CHILL C
                         else if (item.Name == "windchill_c")
                         {
-                            weatherConditions.Wind_ChillC = float.Parse(item.InnerText);
+                            weatherConditions.Wind_ChillC = float.Parse(item.InnerText, CultureInfo.InvariantCulture);
                         }
                         //  FEELSLIKE C
                         else if (item.Name == "feelslike_c")
                         {
-                            weatherConditions.Feels_LikeC = float.Parse(item.InnerText);
+                            weatherConditions.Feels_LikeC = float.Parse(item.InnerText, CultureInfo.InvariantCulture);
                         }
                         //  VISIBILITY MI
                         else if (item.Name == "visibility_mi")
                         {
-                            weatherConditions.VisibilityMI = float.Parse(item.InnerText);
+                            weatherConditions.VisibilityMI = float.Parse(item.InnerText, CultureInfo.InvariantCulture);
                         }
                         //  VISIBILITY KM
                         else if (item.Name == "visibility_km")
                         {
-                            weatherConditions.VisibilityKM = float.Parse(item.InnerText);
+                            weatherConditions.VisibilityKM = float.Parse(item.InnerText, CultureInfo.InvariantCulture);
                         }
                     }
                 }
@@ -697,7 +699,7 @@ public class WeatherAPI_Interface {
     {
         Country = string.Empty;
         State = string.Empty;
-        City = "zmw:" + lattitude + "." + 1 + "." + longitude;
+        City = lattitude.ToString(CultureInfo.InvariantCulture) + "," + longitude.ToString(CultureInfo.InvariantCulture);
 
         return searchConditions(search);
     }
@@ -706,7 +708,7 @@ public class WeatherAPI_Interface {
     {
         Country = string.Empty;
         State = string.Empty;
-        City = "zmw:" + lattitude + "." + 1 + "." + longitude;
+        City = lattitude.ToString(CultureInfo.InvariantCulture) + "," + longitude.ToString(CultureInfo.InvariantCulture);
 
         return searchConditions(standard_conditions_search());
     }

@@ -47,7 +47,7 @@ public static class WeatherServer
             var target = reader.ReadLine()?.Split(' ')[1] ?? "/";
             while (!string.IsNullOrEmpty(reader.ReadLine())) { }
             var path = target.StartsWith("/") ? target : new Uri(target).AbsolutePath;
-            var body = Encoding.UTF8.GetBytes(Answer(path).ToString(SaveOptions.DisableFormatting));
+            var body = Encoding.UTF8.GetBytes("<?xml version=\"1.0\" ?>\n" + Answer(path).ToString(SaveOptions.DisableFormatting));
             var head = "HTTP/1.1 200 OK\r\nContent-Type: text/xml; charset=utf-8\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n";
             stream.Write(Encoding.ASCII.GetBytes(head));
             stream.Write(body);
@@ -68,14 +68,14 @@ public static class WeatherServer
             new XElement("description", "No cities match your search query")));
     }
 
-    // [country/[state/]]city.xml; a city zmw:LAT.1.LON asks for the place nearest to those coordinates.
+    // [country/[state/]]city.xml; a city LAT,LON asks for the place nearest to those coordinates.
     static Place Find(string[] query)
     {
         string city = Regex.Replace(query[^1], @"\.xml$", ""), country = query.Length > 1 ? query[0] : "", state = query.Length > 2 ? query[1] : "";
-        var zmw = Regex.Match(city, @"^zmw:(-?\d+(?:\.\d+)?)\.1\.(-?\d+(?:\.\d+)?)$");
-        if (zmw.Success)
+        var coordinates = Regex.Match(city, @"^(-?\d+(?:\.\d+)?),(-?\d+(?:\.\d+)?)$");
+        if (coordinates.Success)
         {
-            double lat = double.Parse(zmw.Groups[1].Value, Invariant), lon = double.Parse(zmw.Groups[2].Value, Invariant);
+            double lat = double.Parse(coordinates.Groups[1].Value, Invariant), lon = double.Parse(coordinates.Groups[2].Value, Invariant);
             return Places.OrderBy(p => Math.Pow(p.Lat - lat, 2) + Math.Pow(p.Lon - lon, 2)).First();
         }
         return Places.FirstOrDefault(p => Same(p.Country, country) && (state == "" || Same(p.State, state)) && Same(p.City, city));
